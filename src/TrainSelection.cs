@@ -63,8 +63,7 @@ public class TrainSelection : MonoBehaviour {
 	}
 
 	public void UnlockAllTrains(){
-		// Marks trains 1 to 5 only.
-		for(int i = 1 ; i < 6 ; i ++){
+		for(int i = 1 ; i < 16 ; i ++){
 			PlayerPrefs.SetString("TrainUnlocked" + i , "true");
 		}
 		UpdateTrains();
