@@ -49,7 +49,7 @@ public class LevelTests : Host
 
 		level.Game.Crashed = true;
 		EngineLoop.Frame();
-		Assert.NotEqual(still, camera.position);
+		Assert.NotEqual(first, camera.position);
 	}
 
 	[Fact]
@@ -210,8 +210,10 @@ public class LevelTests : Host
 		Assert.True(game.LeftIndicator.activeSelf);
 		Enter(level, Named("RightTurnIndicator"));
 		Assert.True(game.RightIndicator.activeSelf && !game.LeftIndicator.activeSelf);
-		Enter(level, Named("HideIndicators"));
+		Enter(level, Named("LeftTurnIndicator"));
 		Assert.False(game.RightIndicator.activeSelf);
+		Enter(level, Named("HideIndicators"));
+		Assert.False(game.LeftIndicator.activeSelf);
 		Enter(level, Named("CamerRotateHelp"));
 		Assert.True(game.CamRotateHelp.activeSelf);
 		Enter(level, Named("PinchHelp"));
