@@ -1,6 +1,7 @@
 // The host's part, shared by the start and the tests: builds the menu and level-1 scenes as their
 // objects and Inspector fields would stand in Unity. No game rule lives here.
 using System.Collections.Generic;
+using System.Reflection;
 using TouchControlsKit;
 using UnityEngine;
 using UnityEngine.UI;
@@ -43,6 +44,16 @@ public static class Scenes
 		GameObject gameObject = new GameObject(name);
 		gameObject.SetActive(false);
 		return gameObject;
+	}
+
+	/// <summary>Fills each GameObject field with a hidden object and each Text with a text, by name.</summary>
+	public static void Wire(Component script)
+	{
+		foreach (FieldInfo field in script.GetType().GetFields())
+			if (field.FieldType == typeof(GameObject))
+				field.SetValue(script, Hidden(field.Name));
+			else if (field.FieldType == typeof(Text))
+				field.SetValue(script, Add<Text>(field.Name));
 	}
 
 	/// <summary>Trains 1..15, train n priced 1000 x (n - 1); menus 0..3.</summary>
@@ -101,24 +112,7 @@ public static class Scenes
 	{
 		LevelScene scene = new LevelScene();
 		GameManager game = scene.Game = Add<GameManager>("GameManager");
-		game.SpeedLimitText = Add<Text>("SpeedLimitText");
-		game.XPText = Add<Text>("XPText");
-		game.coinsCollectTxt = Add<Text>("CoinsText");
-		game.GoodTextPop = Add<Text>("GoodTextPop");
-		game.BadTextPop = Add<Text>("BadTextPop");
-		game.LifePanel = Hidden("LifePanel");
-		game.StationPanel = Hidden("StationPanel");
-		game.DoorsOpenButton = Hidden("DoorsOpenButton");
-		game.LeftIndicator = Hidden("LeftIndicator");
-		game.RightIndicator = Hidden("RightIndicator");
-		game.CamRotateHelp = Hidden("CamRotateHelp");
-		game.PinchHelp = Hidden("PinchHelp");
-		game.CamHelp = Hidden("CamHelp");
-		game.LeftTurnHelp = Hidden("LeftTurnHelp");
-		game.HornZoneHelp = Hidden("HornZoneHelp");
-		game.SignalHelp = Hidden("SignalHelp");
-		game.BrakeHelpEnd = Hidden("BrakeHelpEnd");
-		game.AccelHelp = Hidden("AccelHelp");
+		Wire(game);
 
 		for (int i = 0; i < 4; i++)
 		{

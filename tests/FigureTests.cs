@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -9,8 +8,7 @@ public class FigureTests : Host
 	static DriverInstructions Tutorial()
 	{
 		DriverInstructions tutorial = Scenes.Add<DriverInstructions>("Instructions");
-		foreach (FieldInfo field in typeof(DriverInstructions).GetFields().Where(f => f.FieldType == typeof(GameObject)))
-			field.SetValue(tutorial, Scenes.Hidden(field.Name));
+		Scenes.Wire(tutorial);
 		EngineLoop.Frame();
 		return tutorial;
 	}
