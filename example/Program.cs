@@ -19,7 +19,8 @@ Console.WriteLine($"Loading \"{EngineLoop.loadedLevel}\" with train {PlayerPrefs
 PlayerPrefs.SetInt("SelectedLevel", 1); // chosen on the level menu, which is not among these scripts
 LevelScene level = Scenes.Level();
 GameManager game = level.Game;
-Collider[] triggers = { level.SpeedZone, level.XPCheckpoint, level.Coin, level.Turn.GetComponent<Collider>(), level.Signal, level.Parking };
+Collider turn = level.Turn.GetComponent<Collider>();
+Collider[] triggers = { level.SpeedZone, level.XPCheckpoint, level.Coin, turn, level.Signal, level.Parking };
 HashSet<Collider> inside = new HashSet<Collider>();
 Text[] popups = { game.GoodTextPop, game.BadTextPop };
 string track = "", popup = "";
@@ -33,12 +34,12 @@ for (int frame = 1; frame <= 2000 && !game.StationPanel.activeSelf; frame++)
 		level.Train.Accel = 0;
 	foreach (Collider trigger in triggers)
 	{
-		float reach = trigger == triggers[3] ? 30 : 10;
+		float reach = trigger == turn ? 30 : 10;
 		bool touching = trigger.gameObject.activeSelf && Vector3.Distance(lead.transform.position, trigger.transform.position) < reach;
 		if (touching && inside.Add(trigger))
 		{
 			lead.SendMessage("OnTriggerEnter", trigger);
-			if (trigger == triggers[3])
+			if (trigger == turn)
 			{
 				level.Slider.OnPointerDown(null);
 				Input.touches = new[] { new Touch { position = new Vector2(450, 150) } };
@@ -68,3 +69,4 @@ for (int frame = 1; frame <= 2000 && !game.StationPanel.activeSelf; frame++)
 Console.WriteLine(game.StationPanel.activeSelf
 	? $"Station reached at {Time.time:F1}s, distance {game.DistanceTravelled}, XP {game.XP}, coins {game.coinsCollected}; money now {PlayerPrefs.GetInt("TotalMoney")}"
 	: "Station not reached");
+return game.StationPanel.activeSelf ? 0 : 1;
