@@ -12,6 +12,7 @@ public class iTween : MonoBehaviour
 
 	Hashtable args;
 	List<Vector3> points;
+	float total;
 	float elapsed;
 
 	public static Hashtable Hash(params object[] keysAndValues)
@@ -35,11 +36,11 @@ public class iTween : MonoBehaviour
 		if (elapsed < Number("delay"))
 			return;
 		if (points == null)
+		{
 			points = new[] { transform.position }.Concat(((Transform[])args["path"]).Select(p => p.position)).ToList();
-
-		float total = 0;
-		for (int i = 1; i < points.Count; i++)
-			total += Vector3.Distance(points[i - 1], points[i]);
+			for (int i = 1; i < points.Count; i++)
+				total += Vector3.Distance(points[i - 1], points[i]);
+		}
 		float time = Number("time");
 		float along = total * Mathf.Clamp(time > 0 ? (elapsed - Number("delay")) / time : 1, 0, 1);
 		for (int i = 1; i < points.Count; i++)
