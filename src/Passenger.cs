@@ -148,8 +148,10 @@ void Awake(){
 		Anim.SetTrigger("Transit");
 		transform.localPosition = initPosition;
 		transform.localRotation = Quaternion.Euler(initRotaion);
-		// Only Child is shown again, so in other levels the station passenger stays hidden until
-		// StepOut.
-		Child.SetActive(true);
+		if(selLevel == 1){
+					Child.SetActive(true);
+		}else{
+					stationPassenger.SetActive(true);
+		}
 	}
 }

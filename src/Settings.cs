@@ -44,9 +44,11 @@ public class Settings : MonoBehaviour {
 		if(AudioListener.volume == 0){
 			AudioListener.volume = 1;
 			SoundButn.sprite = SoundSprites[1];
+			MusicButton.sprite = MusicSprites[1];
 		}else{
 			AudioListener.volume = 0;
 			SoundButn.sprite = SoundSprites[0];
+			MusicButton.sprite = MusicSprites[0];
 		}
 
 	}
@@ -54,9 +56,11 @@ public class Settings : MonoBehaviour {
 	public void Mute1 () {
 		if(AudioListener.volume == 0){
 			AudioListener.volume = 1;
+			SoundButn.sprite = SoundSprites[1];
 			MusicButton.sprite = MusicSprites[1];
 		}else{
 			AudioListener.volume = 0;
+			SoundButn.sprite = SoundSprites[0];
 			MusicButton.sprite = MusicSprites[0];
 		}
 

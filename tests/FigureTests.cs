@@ -107,6 +107,10 @@ public class FigureTests : Host
 		Frames(340);
 		Assert.Equal(new Vector3(0, 0, -10), passenger.transform.position);
 		Assert.False(passenger.stationPassenger.activeSelf);
+
+		passenger.Reposition();
+		Assert.False(passenger.Child.activeSelf);
+		Assert.True(passenger.stationPassenger.activeSelf);
 	}
 
 	[Fact]

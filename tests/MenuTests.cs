@@ -108,9 +108,11 @@ public class MenuTests : Host
 		settings.Mute();
 		Assert.Equal(0f, AudioListener.volume);
 		Assert.Equal("SoundOff", settings.SoundButn.sprite.name);
+		Assert.Equal("MusicOff", settings.MusicButton.sprite.name);
 		settings.Mute1();
 		Assert.Equal(1f, AudioListener.volume);
 		Assert.Equal("MusicOn", settings.MusicButton.sprite.name);
+		Assert.Equal("SoundOn", settings.SoundButn.sprite.name);
 
 		settings.SoundSlider.value = 0.2f;
 		settings.MusicSlider.value = 0.7f;
