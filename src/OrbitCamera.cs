@@ -39,7 +39,6 @@ public class OrbitCamera : MonoBehaviour {
 		// Preset drift, also used on reset, that swings the camera slowly before the player takes
 		// control.
 		DiffValue = new Vector3(-0.05f , -0.1f);
-		Vector3 tee = target.transform.position;
 		Vector3 angles = transform.localEulerAngles;
 		x = angles.y;
 		y = angles.x;
@@ -105,10 +104,7 @@ public class OrbitCamera : MonoBehaviour {
 		Vector3 position = rotation * direction + (target.localPosition) + Shake;
 
 		transform.localPosition = position;
-		Vector3 MyPosiition = this.transform.position;
-		Vector3 tarGet = target.position;
-		Vector3 dirr = tarGet - MyPosiition;
-		transform.rotation = Quaternion.LookRotation(dirr);
+		transform.rotation = Quaternion.LookRotation(target.position - transform.position);
 	}
 	
 	
