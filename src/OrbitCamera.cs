@@ -38,7 +38,7 @@ public class OrbitCamera : MonoBehaviour {
 		instance = this;
 		// Preset drift, also used on reset, that swings the camera slowly before the player takes
 		// control.
-		DiffValue = new Vector3(-0.05f , -0.1f);
+		DiffValue = new Vector2(-0.05f , -0.1f);
 		Vector3 angles = transform.localEulerAngles;
 		x = angles.y;
 		y = angles.x;
@@ -56,7 +56,7 @@ public class OrbitCamera : MonoBehaviour {
 		x = XYResets.x ;
 		y = XYResets.y;
 		DummyTimer = 0;
-		DiffValue = new Vector3(-0.05f , -0.1f);
+		DiffValue = new Vector2(-0.05f , -0.1f);
 	}
 
 	void Update () 
@@ -65,7 +65,7 @@ public class OrbitCamera : MonoBehaviour {
 	void LateUpdate () 
 	{ 
 		if(GameManager.instance.Crashed){
-			DiffValue = new Vector3(-0.05f , 0);
+			DiffValue = new Vector2(-0.05f , 0);
 		}else{
 			// DummyTimer grows by 0.1 per frame, so the intro drift lasts about 30 frames before
 			// touch input takes over.
@@ -73,7 +73,7 @@ public class OrbitCamera : MonoBehaviour {
 				DummyTimer += 0.1f;
 				DiffValue = Vector2.Lerp(DiffValue , Vector2.zero, 0.8f*Time.deltaTime);
 			}else{
-				DiffValue = new Vector3(TCKInput.GetAxis("Touchpad",EAxisType.Horizontal) , TCKInput.GetAxis("Touchpad",EAxisType.Vertical));
+				DiffValue = new Vector2(TCKInput.GetAxis("Touchpad",EAxisType.Horizontal) , TCKInput.GetAxis("Touchpad",EAxisType.Vertical));
 			}
 		}
 			
